@@ -1,0 +1,85 @@
+using DataImporterDAO.DIEnum;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reflection;
+using System.Xml.Serialization;
+
+namespace DICommon
+{
+    /// <summary>
+    /// Clone is shallow: the copy shares the same SharedFolders list.
+    /// </summary>
+    public class GenericConfig : ICloneable
+    {
+        public List<SharedFolder> SharedFolders
+        {
+            get; set;
+        }
+        public bool UseSameName
+        {
+            get; set;
+        }
+        public string FileXPath { get; set; }
+        public string FileXName { get; set; }
+
+        public FileExtension FileExtension { get; set; }
+        public bool DeleteImportedFile { get; set; }
+
+        public bool IsCsvWithHeader { get; set; }
+        
+        public string CsvSeparator { get; set; }
+
+
+        public GenericConfig()
+        {
+            SharedFolders = new List<SharedFolder>();
+        }
+        public void Save()
+        {
+            ObjectXMLSerializer<GenericConfig>.Save(this, DIConst.GenericConfigFile);
+        }
+
+        public static GenericConfig Load()
+        {
+            GenericConfig genericConfig = null;
+            try
+            {
+                genericConfig = ObjectXMLSerializer<GenericConfig>.Load(DIConst.GenericConfigFile);
+            }
+            catch (Exception exc)
+            {
+                // An exception from a frame with a different method name is rethrown as-is; only a
+                // matching name gets the invalid-configuration wrapper.
+                MethodBase msexc = new StackTrace(exc).GetFrame(0).GetMethod();
+                if (new StackTrace().GetFrame(0).GetMethod().Name != msexc.Name)
+                {
+                    throw;
+                }
+                else
+                {
+                    throw new Exception(string.Format(DICommon.Resources.Resource.DataImporter_InvalidConfiguration, DIConst.GenericConfigFile), exc);
+                }
+            }
+            return genericConfig;
+        }
+
+        public object Clone()
+        {
+            return MemberwiseClone();
+        }
+    }
+
+    public class SharedFolder
+    {
+        /// <summary>
+        /// Written as an attribute, so the path itself stays the element text.
+        /// </summary>
+        [XmlAttribute("includeSubFolders")]
+        public bool IncludeSubFolders { get; set; }
+        [XmlText]
+        public string Value { get; set; }
+        public RemoteFolderParams RemoteFolderSettings { get; set; }
+        public bool UseRemoteFolder { get; set; }
+    }
+}
