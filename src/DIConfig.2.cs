@@ -1,7 +1,7 @@
 using DataImporterDAO;
-using OpenBeeApi.Common;
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 
 namespace DICommon
 {
@@ -9,7 +9,7 @@ namespace DICommon
     /// Global settings reached through the static DIConfigInstance. The runtime type of that
     /// instance is expected to match its DMSName.
     /// </summary>
-    public class DIConfig
+    public partial class DIConfig
     {
         #region DAO Config Till version 2.13
         /// <summary>
@@ -102,14 +102,10 @@ namespace DICommon
         #endregion
 
         public string Version { get; set; }
-        public string ProductName { get; set; }
-        /// <summary>
-        /// This is null until assigned. DIResourceManager and the dashboard dereference it, so it
-        /// must be set before any resource string or log message is read.
-        /// </summary>
-        public static DIConfig DIConfigInstance { get; set; }
+        public new DMSName DMSName { get; set; }
 
         public int PageSize { get; set; }
+        [XmlIgnore]
         public List<ICommonConfig> ConfigList = new List<ICommonConfig>();
         public int Threads { get; set; }
         public bool AllDocuments { get; set; }
@@ -119,10 +115,5 @@ namespace DICommon
         public ImageTransfer ImageTransfer { get; set; }
 
         public bool GroupByBatch { get; set; }
-
-        /// <summary>
-        /// Cap on each dashboard log list. A value of 0 or less keeps the lists empty.
-        /// </summary>
-        public int MaxDIMessages { get; set; }
     }
 }

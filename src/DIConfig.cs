@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 
 namespace DICommon
 {
-    public class DIConfig
+    public partial class DIConfig : Configurations
     {
         #region properties
         public string ProductName { get; set; } = "Open Bee™ Data Importer";
@@ -38,7 +38,7 @@ namespace DICommon
         private static Lazy<DIConfig> diConfigInstance = new Lazy<DIConfig>(() => { return new DIConfig().Load(); });
         /// <summary>
         /// Returns null instead of throwing when the configuration file cannot be loaded, so
-        /// callers must null-check.
+        /// callers must null-check. Assigning it makes the next read return the assigned object.
         /// </summary>
         public static DIConfig DIConfigInstance
         {
@@ -53,6 +53,10 @@ namespace DICommon
                     return null;
                 }
 
+            }
+            set
+            {
+                diConfigInstance = new Lazy<DIConfig>(() => value);
             }
         }
         #endregion

@@ -1,6 +1,5 @@
 using System.Reflection;
 using DataImporterDAO;
-using OpenBeeApi.DbUtility;
 
 namespace DICommon
 {

@@ -15,8 +15,6 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
-using DataImporterDAO.DIModel;
-using DICommon.DICommonModel;
 using DICommon.Helper;
 using OpenBeeApi.Common;
 using DICommon.Resources;

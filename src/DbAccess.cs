@@ -957,7 +957,7 @@ namespace DICommon
                 using (MySqlCommand command = new MySqlCommand())
                 {
                     command.Connection = mySqlConnection;
-                    if (docImportStatusId == (int)DocumentStatusEnum.InProgress || !docImportStatusId.HasValue)
+                    if (docImportStatusId == (int)DIEnum.DocumentStatusEnum.InProgress || !docImportStatusId.HasValue)
                     {
                         command.CommandText = updateDocumentStatus;
                     }

@@ -10,7 +10,7 @@ namespace DICommon
     /// <summary>
     /// Clone is shallow: the copy shares the same SharedFolders list.
     /// </summary>
-    public class GenericConfig : ICloneable
+    public class GenericConfig : DIConfig, ICloneable
     {
         public List<SharedFolder> SharedFolders
         {
@@ -29,6 +29,26 @@ namespace DICommon
         public bool IsCsvWithHeader { get; set; }
         
         public string CsvSeparator { get; set; }
+
+        public string CsvDocConfig { get; set; }
+        public string DataLoadMode { get; set; }
+        public string DataLoadType { get; set; }
+        public string ImagesDatasource { get; set; }
+        public string FTPTargetDefinition { get; set; }
+        public string ImportFileErrorBehaviour { get; set; }
+        public string ImportFileSuccessBehaviour { get; set; }
+        public string BSSCaptureFieldPath { get; set; }
+        public string BSSExportDirectoryPath { get; set; }
+        public string BSSIntegrationDirectoryPath { get; set; }
+        public string BSSLogDirectoryPath { get; set; }
+        public string BSSOrigFileFieldPath { get; set; }
+        public string BSSTemplateName { get; set; }
+        public bool BSSWriteHeader { get; set; }
+        public string ExtractionDataProcessing { get; set; }
+        public string LDAPConfiguration { get; set; }
+        public string GenericTypeFieldPath { get; set; }
+        public bool GetDateCreatedFromFile { get; set; }
+        public string BSSOutputFormat { get; set; }
 
 
         public GenericConfig()

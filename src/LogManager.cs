@@ -8,7 +8,7 @@ namespace DICommon
     /// </summary>
     public class LogManager
     {
-        public static void Debug(string logMessage, Type type, Exception ex)
+        public static void Debug(string logMessage, Type type, Exception ex = null)
         {
             var log = log4net.LogManager.GetLogger(type);
             // Frame 1 is the direct caller, so these helpers must be called directly; going
@@ -20,7 +20,7 @@ namespace DICommon
             log.Debug(logMessage + "\t[" + fullName + "]", ex);
         }
 
-        public static void Info(string logMessage, Type type, Exception ex)
+        public static void Info(string logMessage, Type type, Exception ex = null)
         {
             var log = log4net.LogManager.GetLogger(type);
             System.Reflection.MethodBase methode = new StackTrace().GetFrame(1).GetMethod();
@@ -28,7 +28,7 @@ namespace DICommon
             log.Info(logMessage + "\t[" + fullName + "]", ex);
         }
 
-        public static void Error(string logMessage, Type type, Exception ex)
+        public static void Error(string logMessage, Type type, Exception ex = null)
         {
             var log = log4net.LogManager.GetLogger(type);
             System.Reflection.MethodBase methode = new StackTrace().GetFrame(1).GetMethod();
@@ -41,7 +41,7 @@ namespace DICommon
         /// </summary>
         /// <param name="logMessage"></param>
         /// <param name="ex"></param>
-        public static void Fatal(string logMessage, Type type, Exception ex)
+        public static void Fatal(string logMessage, Type type, Exception ex = null)
         {
             var log = log4net.LogManager.GetLogger(type);
             System.Reflection.MethodBase methode = new StackTrace().GetFrame(1).GetMethod();
@@ -49,7 +49,7 @@ namespace DICommon
             log.Fatal(logMessage + "\t[" + fullName + "]", ex);
         }
 
-        public static void Warn(string logMessage, Type type, Exception ex)
+        public static void Warn(string logMessage, Type type, Exception ex = null)
         {
             var log = log4net.LogManager.GetLogger(type);
             System.Reflection.MethodBase methode = new StackTrace().GetFrame(1).GetMethod();

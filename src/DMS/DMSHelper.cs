@@ -8,13 +8,8 @@ using OpenBeeApi.WSRestV2Request.DocumentsQueue;
 using OpenBeeApi.WSRestV2Request.DocumentTypes;
 using OpenBeeApi.WSRestV2Request.Documents;
 using OpenBeeApi.WSRestV2Request.Folders;
-using OpenBeeApi.WSRestV2Request.User;
-using OpenBeeApi.WSRestV2Request.UserGroup;
 using OpenBeeApi.WSRestV2Response.DocumentTypes;
 using OpenBeeApi.WSRestV2Response.DocumentTypesResp;
-using OpenBeeApi.WSRestV2Response.GroupsUsers;
-using OpenBeeApi.WSRestV2Response.User;
-using OpenBeeApi.WSRestV2Response.UserGroup;
 using OpenBeeApi.WSRestV3Request.ApiKey;
 using OpenBeeApi.WSRestV3Response.ApiKey;
 using System;
@@ -46,7 +41,7 @@ namespace DICommon.DMS
         /// This value is static, so it is shared by all callers in the process and must be set
         /// before anyone reads it.
         /// </summary>
-        public static VersionComparator DmsVersion { get; set; }
+        public static DIEnum.VersionComparator DmsVersion { get; set; }
 
         public static string GetApiKey(PortalConfig portalConfig, ProxyConfig proxyConfig)
         {

@@ -352,7 +352,7 @@ namespace DICommon.Helper
 
         public static void RestartServiceAfterSaveConfig()
         {
-            List<Import> actifs = DbAccess.GetActifImports();
+            List<Tuple<int, int>> actifs = DbAccess.GetActifImports();
             if (actifs.Count > 0)
             {
                 // A restart interrupts active imports, so the user must confirm; with no active

@@ -1,0 +1,53 @@
+namespace DICommon
+{
+    /// <summary>
+    /// Settings for a Documentum source.
+    /// </summary>
+    public class DocumentumConfig : DIConfig
+    {
+        public string ExportMode { get; set; }
+        public int DfcTimeout { get; set; }
+        public bool UseExtendedDfcDatabaseInfo { get; set; }
+    }
+
+    /// <summary>
+    /// Settings for an Alfresco source.
+    /// </summary>
+    public class AlfrescoConfig : DIConfig
+    {
+        public string CIFSShare { get; set; }
+    }
+
+    /// <summary>
+    /// Settings for a Kofax destination.
+    /// </summary>
+    public class KofaxConfig : DIConfig
+    {
+        public bool CreatePageElement { get; set; }
+        public string KfxAppProfileName { get; set; }
+        public string KfxBatchClassFieldPath { get; set; }
+        public string KfxPriorityFieldPath { get; set; }
+        public string KfxBatchDescriptionFieldPath { get; set; }
+        public int KfxBatchPriority { get; set; }
+        public string KfxCreationDateFieldPath { get; set; }
+        public string KfxCreationOperatorFieldPath { get; set; }
+        public string DestinationFolder { get; set; }
+        public bool UseImport { get; set; }
+        public bool CreateSeparator { get; set; }
+        public string KfxSeparatorType { get; set; }
+        public int KfxSeparationInterval { get; set; }
+        public string EndOfDocumentName { get; set; }
+    }
+
+    public interface ICommonConfig
+    {
+    }
+
+    public class ExportInterval
+    {
+    }
+
+    public class ImageTransfer
+    {
+    }
+}
