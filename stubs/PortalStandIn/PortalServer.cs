@@ -65,6 +65,14 @@ namespace PortalStandIn
             }
         }
 
+        public Dictionary<string, string> GetMetadataFields(string idDocumentType)
+        {
+            lock (sync)
+            {
+                return new Dictionary<string, string>(documentTypes.First(t => t.Id == idDocumentType).Fields);
+            }
+        }
+
         public List<QueuedFile> GetQueue(string login)
         {
             lock (sync)
@@ -162,7 +170,7 @@ namespace PortalStandIn
             }
             if (path == "/api/v3/documents" && method == "POST")
             {
-                JObject document = (JObject)input["document"] ?? new JObject();
+                JObject document = input["document"] as JObject ?? new JObject();
                 string type = (string)document["type"];
                 if (!string.IsNullOrEmpty(type) && documentTypes.All(t => t.Id != type))
                 {
@@ -175,7 +183,7 @@ namespace PortalStandIn
             if ((match = Regex.Match(path, @"^/api/v3/documents/(\d+)/versions$")).Success && method == "POST")
             {
                 PortalDocument document = GetDocument(match.Groups[1].Value, true);
-                foreach (JObject version in input["versions"] ?? new JArray())
+                foreach (JObject version in input["versions"] as JArray ?? new JArray())
                 {
                     string extension = (string)version["extension"];
                     DocumentVersion existing = document.Versions.FirstOrDefault(v => string.Equals(v.Extension, extension, StringComparison.OrdinalIgnoreCase));
@@ -196,7 +204,7 @@ namespace PortalStandIn
                     document.Versions.Add(NewVersion(document, Path.GetExtension((string)input["fileName"]), input));
                     return new JObject();
                 }
-                foreach (JProperty metadata in ((JObject)input["metadatas"] ?? new JObject()).Properties())
+                foreach (JProperty metadata in (input["metadatas"] as JObject ?? new JObject()).Properties())
                 {
                     document.Metadatas[metadata.Name] = (string)metadata.Value;
                 }
@@ -204,7 +212,7 @@ namespace PortalStandIn
             }
             if (path == "/api/v2/documents" && method == "POST")
             {
-                JObject document = (JObject)input["document"] ?? new JObject();
+                JObject document = input["document"] as JObject ?? new JObject();
                 string idFolder = (string)document["idParentFolder"];
                 if (folders.All(f => f.Id != idFolder))
                 {
@@ -296,7 +304,7 @@ namespace PortalStandIn
         private PortalDocument AddDocument(JObject document, JObject input, string type)
         {
             var added = new PortalDocument { Id = NextId(), Name = (string)document["name"], Type = type };
-            foreach (JProperty metadata in ((JObject)document["metadatas"] ?? new JObject()).Properties())
+            foreach (JProperty metadata in (document["metadatas"] as JObject ?? new JObject()).Properties())
             {
                 added.Metadatas[metadata.Name] = (string)metadata.Value;
             }
