@@ -104,6 +104,38 @@ namespace DICommon.Tests
         }
 
         [Fact]
+        public void HistoryRows_ExportToCsvWithTheirStatusName()
+        {
+            var row = new DocumentHistoryLight(new DocumentHistory { Id = 5, IdSource = "src-5", IdPortal = "55", Name = "/in/bi;ll.pdf", ImportDate = "2026-01-01" })
+            {
+                ImportStatus = ((int)DIConstants.ImportStatus.ERROR).ToString()
+            };
+
+            DIUtility.ExportListToCsv(new[] { row }, folder + "/", "history.csv", true);
+            DIUtility.ExportListToCsv(new[] { row }, folder + "/", "history.csv", false);
+
+            Assert.Equal(new[]
+            {
+                "\"Id\";\"IdSource\";\"IdPortal\";\"Name\";\"ImportStatus\";\"ImportStatusName\";\"ImportDate\"",
+                "\"5\";\"src-5\";\"55\";\"/in/bill.pdf\";\"3\";\"Error\";\"2026-01-01\"",
+                "\"5\";\"src-5\";\"55\";\"/in/bill.pdf\";\"3\";\"Error\";\"2026-01-01\""
+            }, File.ReadAllLines(Path.Combine(folder, "history.csv")));
+        }
+
+        [Theory]
+        [InlineData(DIConstants.ImportStatus.IN_PROGRESS, "In Progress")]
+        [InlineData(DIConstants.ImportStatus.SUCCESS, "Success")]
+        [InlineData(DIConstants.ImportStatus.ERROR, "Error")]
+        [InlineData(DIConstants.ImportStatus.WAITING_FOR_REEXTRACTION, "Waiting For ReExtraction")]
+        [InlineData(DIConstants.ImportStatus.WAITING_FOR_IMPORT, "Waiting For Import")]
+        [InlineData((DIConstants.ImportStatus)DIEnum.DocumentStatusEnum.Undefined, "")]
+        public void HistoryRows_NameEachDocumentStatus(DIConstants.ImportStatus status, string name)
+        {
+            var row = new DocumentHistoryLight(new DocumentHistory()) { ImportStatus = ((int)status).ToString() };
+            Assert.Equal(name, row.ImportStatusName);
+        }
+
+        [Fact]
         public void DocumentFiles_ChecksumContentAndRemoteSettings()
         {
             string file = NewFile("doc.txt", "abc");

@@ -144,6 +144,20 @@ namespace DICommon.Tests
         }
 
         [Fact]
+        public void PortalCalls_RefuseUnknownDocumentsTypesAndKeys()
+        {
+            DIConfig settings = Settings();
+            string missing = Resource.DataImporter_DmsHelper_Error_DOCUMENT_NOTFOUND;
+
+            Assert.Equal(missing, Refusal(() => DMSHelper.AddVersion(settings, NewFile("v.pdf", "v"), "999999", false, null)));
+            Assert.Equal(missing, Refusal(() => DMSHelper.AddComment(settings, "999999", "lost")));
+            Assert.Equal(missing, Refusal(() => DMSHelper.UpdateDocumentMetadata(settings, "999999", new List<DocumentMetadata>())));
+            Assert.Equal("INVALID_REQUEST_PARAMETER", Assert.Throws<ObException>(() => DMSHelper.AddDocumentType(settings, " ", new Grammar(), "True")).code);
+            settings.PortalConfig.ApiKey = Encryption.Encrypt("not-a-key", TestEnvironment.SettingsKey);
+            Assert.Equal(Resource.DataImporter_DmsHelper_BAD_API_KEY, Refusal(() => DMSHelper.GetDocumentTypes(settings)));
+        }
+
+        [Fact]
         public void AddDocumentToFolder_TakesTheIdFromTheLocation()
         {
             DIConfig settings = Settings();

@@ -84,6 +84,10 @@ namespace DICommon.Tests
             var kofaxCopy = Assert.IsType<KofaxConfig>(kofax.Configuration);
             Assert.Equal(new object[] { 4, "/out", true }, new object[] { kofaxCopy.KfxBatchPriority, kofaxCopy.DestinationFolder, kofaxCopy.CreateSeparator });
 
+            var alfresco = new AlfrescoConfig { DMSName = Configurations.DMSName.Alfresco, CIFSShare = "//share" };
+            TestEnvironment.UseSettings(alfresco);
+            Assert.Equal("//share", Assert.IsType<AlfrescoConfig>(alfresco.Configuration).CIFSShare);
+
             DIConfig plain = TestEnvironment.UseSettings(new DIConfig { DMSName = Configurations.DMSName.Documentum });
             var documentum = Assert.IsType<DocumentumConfig>(plain.Configuration);
             Assert.Null(documentum.ExportMode);
