@@ -1268,7 +1268,7 @@ namespace DICommon
                             {
                                 Id = int.Parse(Convert.ToString(dataReader["Doc_Id"])),
                                 IdSource = Convert.ToString(dataReader["Doc_IdSource"]),
-                                IdFilingCategory = Convert.ToString(dataReader["Doc_IdPortal"]),
+                                IdPortal = Convert.ToString(dataReader["Doc_IdPortal"]),
                                 ModificationDate = Convert.ToString(dataReader["Doc_ModificationDate"]),
                                 ImportStatus = dataReader.IsDBNull(dataReader.GetOrdinal("Doc_ImportStatusId")) ? (int?)null : int.Parse(Convert.ToString(dataReader["Doc_ImportStatusId"]))
                             };

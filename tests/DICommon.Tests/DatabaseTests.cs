@@ -297,7 +297,7 @@ namespace DICommon.Tests
             DbAccess.UpdateDocument(extraction.DocumentId, (int)DIConstants.ImportStatus.SUCCESS, importId, Connection, 555);
             DbAccess.UpdateModificationDateOfDocument(extraction.DocumentId, "2026-02-03 04:05:06", Connection);
             Document imported = DbAccess.GetDocumentbyIdSource("Job13-1", importId, Connection);
-            Assert.Equal((int)DIConstants.ImportStatus.SUCCESS, imported.ImportStatus);
+            Assert.Equal(new object[] { (int)DIConstants.ImportStatus.SUCCESS, "555" }, new object[] { imported.ImportStatus, imported.IdPortal });
             Assert.Equal(new DateTime(2026, 2, 3, 4, 5, 6), DateTime.Parse(imported.ModificationDate));
 
             Utility.AddDocumentError(extraction.DocumentId, "portal refused", importId, Connection);
