@@ -7,8 +7,12 @@ SOCKET="$DATADIR/mysqld.sock"
 USER_NAME=di_test
 USER_PASSWORD=di_test_pw
 
-if mariadb-admin --protocol=tcp -h127.0.0.1 -P3306 -u"$USER_NAME" -p"$USER_PASSWORD" ping >/dev/null 2>&1; then
+if mariadb --protocol=tcp -h127.0.0.1 -P3306 -u"$USER_NAME" -p"$USER_PASSWORD" -e "SELECT 1" >/dev/null 2>&1; then
   exit 0
+fi
+# A server without the test user (the system's own, say) holds the port: stop it.
+if mariadb-admin --protocol=tcp -h127.0.0.1 -P3306 ping >/dev/null 2>&1; then
+  mariadb-admin -uroot shutdown
 fi
 if [ ! -d "$DATADIR/mysql" ]; then
   mkdir -p "$DATADIR"

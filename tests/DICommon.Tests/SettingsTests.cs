@@ -13,7 +13,7 @@ using Xunit;
 
 namespace DICommon.Tests
 {
-    public class SettingsTests
+    public class SettingsTests : IDisposable
     {
         private const string Settings = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <DIConfig xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xmlns:xsd=""http://www.w3.org/2001/XMLSchema"">
@@ -26,6 +26,14 @@ namespace DICommon.Tests
         public SettingsTests()
         {
             TestEnvironment.UseSettings();
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(DIConst.ConfigurationFolder))
+            {
+                Directory.Delete(DIConst.ConfigurationFolder, true);
+            }
         }
 
         [Fact]
