@@ -7,8 +7,12 @@ namespace DICommon
 {
     /// <summary>
     /// Global settings reached through the static DIConfigInstance. The runtime type of that
-    /// instance is expected to match its DMSName.
+    /// instance is expected to match its DMSName; XmlInclude lets DataImporter.config hold that type.
     /// </summary>
+    [XmlInclude(typeof(GenericConfig))]
+    [XmlInclude(typeof(DocumentumConfig))]
+    [XmlInclude(typeof(AlfrescoConfig))]
+    [XmlInclude(typeof(KofaxConfig))]
     public partial class DIConfig
     {
         #region DAO Config Till version 2.13

@@ -1,7 +1,7 @@
 namespace DICommon
 {
     /// <summary>
-    /// Settings for a Documentum source.
+    /// Settings specific to Documentum.
     /// </summary>
     public class DocumentumConfig : DIConfig
     {
@@ -11,7 +11,7 @@ namespace DICommon
     }
 
     /// <summary>
-    /// Settings for an Alfresco source.
+    /// Settings specific to Alfresco.
     /// </summary>
     public class AlfrescoConfig : DIConfig
     {
@@ -19,7 +19,7 @@ namespace DICommon
     }
 
     /// <summary>
-    /// Settings for a Kofax destination.
+    /// Settings specific to Kofax.
     /// </summary>
     public class KofaxConfig : DIConfig
     {

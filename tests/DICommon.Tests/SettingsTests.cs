@@ -80,6 +80,19 @@ namespace DICommon.Tests
         }
 
         [Fact]
+        public void Save_KeepsTheDmsSpecificTypeOfTheInstance()
+        {
+            var kofax = (KofaxConfig)TestEnvironment.UseSettings(new KofaxConfig { DMSName = Configurations.DMSName.Kofax, KfxBatchPriority = 4 });
+            Directory.CreateDirectory(DIConst.ConfigurationFolder);
+
+            Assert.ThrowsAny<Exception>(() => kofax.Save());
+
+            var reloaded = Assert.IsType<KofaxConfig>(DIConfig.DIConfigInstance);
+            Assert.NotSame(kofax, reloaded);
+            Assert.Equal(4, Assert.IsType<KofaxConfig>(reloaded.Configuration).KfxBatchPriority);
+        }
+
+        [Fact]
         public void Configuration_CopiesTheDmsSpecificSettingsOfTheInstance()
         {
             var generic = new GenericConfig { DMSName = Configurations.DMSName.Generic, BSSTemplateName = "template", BSSWriteHeader = true, CsvDocConfig = "doc" };
@@ -193,7 +206,7 @@ namespace DICommon.Tests
             Assert.Equal("The proxy type is not valid.", DIUtility.GetMessage("DataImporter_InvalidProxytype"));
             Assert.Equal("No_Such_Key", DIUtility.GetMessage("No_Such_Key"));
 
-            Assert.Equal("The " + DIConst.ProductNameOpenBee + " service X is not running.", string.Format(Resource.DataImporter_ServiceNotRunning, "X"));
+            Assert.Equal("The " + new DIConfig().ProductName + " service X is not running.", string.Format(Resource.DataImporter_ServiceNotRunning, "X"));
             Assert.DoesNotContain("%DMS NAME%", Resource.DataImporter_EmptyApiKey);
             settings.ProductName = DIConst.ProductNameKM;
             Assert.Equal("The " + DIConst.ProductNameKM + " service X is not running.", string.Format(Resource.DataImporter_ServiceNotRunning, "X"));
