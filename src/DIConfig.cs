@@ -33,7 +33,7 @@ namespace DICommon
         #region public static instance
         /// <summary>
         /// Loads lazily on first access; a load failure is cached by Lazy, so every later access
-        /// rethrows until ReLoadConfiguration replaces the instance.
+        /// rethrows until ReLoadConfiguration or an assignment replaces the instance.
         /// </summary>
         private static Lazy<DIConfig> diConfigInstance = new Lazy<DIConfig>(() => { return new DIConfig().Load(); });
         /// <summary>
