@@ -155,7 +155,7 @@ namespace DICommon
                     var hModule = LoadLibrary("Mqrt.dll");
                     // LoadLibrary returns zero when the MSMQ runtime DLL is absent, which is taken
                     // to mean MSMQ is not installed.
-                    if ((hModule == IntPtr.Zero) || (hModule.ToInt32() == 0))
+                    if ((hModule == IntPtr.Zero) || (hModule.ToInt64() == 0))
                     {
                         mqrtExist = false;
                     }
