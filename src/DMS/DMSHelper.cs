@@ -348,7 +348,8 @@ namespace DICommon.DMS
             var dmsDoc = new Document2()
             {
                 idDocument = idDocument,
-                metadatas = metadatas.ToDictionary(x => x.MetaIdPortal, x => x.MetaValue)
+                // Grouped by portal id as in AddDocument, so a repeated id does not throw.
+                metadatas = metadatas.GroupBy(p => p.MetaIdPortal, StringComparer.OrdinalIgnoreCase).ToDictionary(g => g.Key, g => g.FirstOrDefault(docMetadata => !string.IsNullOrEmpty(docMetadata.MetaValue))?.MetaValue, StringComparer.OrdinalIgnoreCase)
             };
 
             try

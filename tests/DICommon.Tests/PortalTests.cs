@@ -128,7 +128,7 @@ namespace DICommon.Tests
             Assert.Equal("DOCUMENT_NOTFOUND", unknown.Code);
 
             DMSHelper.AddComment(settings, id.ToString(), "checked");
-            DMSHelper.UpdateDocumentMetadata(settings, id.ToString(), new List<DocumentMetadata> { new DocumentMetadata { MetaIdPortal = "Ref", MetaValue = "B2" } });
+            DMSHelper.UpdateDocumentMetadata(settings, id.ToString(), new List<DocumentMetadata> { new DocumentMetadata { MetaIdPortal = "Ref", MetaValue = "" }, new DocumentMetadata { MetaIdPortal = "Ref", MetaValue = "B2" } });
             Assert.Equal(new[] { "checked" }, sent.Comments);
             Assert.Equal("B2", sent.Metadatas["Ref"]);
         }
