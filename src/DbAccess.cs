@@ -292,12 +292,12 @@ namespace DICommon
         private static string wordAnd = " AND ";
 
         private static string idParentNull = " AND document_doc_idparent is null ";
-        private static string idParentLike = @" AND document_doc_idparent = '{0}' or doc_id = '{0}' ";
+        private static string idParentLike = @" AND (document_doc_idparent = '{0}' or doc_id = '{0}') ";
         private static string idInternEquals = @" AND Doc_Id = '{0}' ";
         private static string idDMSSourceLike = @" AND Doc_IdSource LIKE '%{0}%' ";
         private static string idPortalEquals = @" AND Doc_IdPortal = '{0}' ";
         private static string docNameLike = @" AND CONCAT(Doc_Path, Doc_Name, doc_extension) LIKE '%{0}%' ";
-        private static string errorMessageLike = @" AND Err_Message LIKE '%{0}%' ";
+        private static string errorMessageLike = @" AND Doc_Id IN (SELECT Document_Doc_Id FROM document_errormessage WHERE Err_Message LIKE '%{0}%') ";
         private static string importDateLike = @" AND DATE_FORMAT(Doc_ImportDate, '%Y-%m-%d') LIKE '{0}' ";
         private static string importStatusNull = @" AND Doc_ImportStatusId is NULL";
         private static string importStatusNotNull = @" AND Doc_ImportStatusId = {0}";

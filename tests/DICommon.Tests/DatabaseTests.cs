@@ -328,6 +328,9 @@ namespace DICommon.Tests
 
             DbAccess.UpdateDocument(extraction.DocumentId, (int)DIConstants.ImportStatus.ERROR, importId, Connection);
             Assert.Equal(1, DbAccess.GetNumberOfPages(1, importId, new FilterObject { Status = ((int)DIConstants.ImportStatus.ERROR).ToString() }, Connection));
+            DbAccess.InsertErrorMessage(extraction.DocumentId, "disk full", Connection);
+            Assert.Equal(1, DbAccess.GetNumberOfPages(1, importId, new FilterObject { ErrorMessage = "disk" }, Connection));
+            Assert.Equal(0, DbAccess.GetNumberOfPages(1, importId, new FilterObject { ErrorMessage = "network" }, Connection));
             List<string> statuses = DbAccess.GetStatusList(Connection);
             Assert.Equal("All", statuses[0]);
             Assert.Contains(((int)DIConstants.ImportStatus.ERROR).ToString(), statuses);
