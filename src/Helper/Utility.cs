@@ -862,22 +862,22 @@ namespace DICommon.Helper
         }
 
         /// <summary>
-        /// Sorts the caller's array in place. Only the shortest and longest keys are compared.
-        /// /a/bc and /a/bd/e share /a/b, cut back to the last slash gives /a. An empty array or a
-        /// shared start without a slash throws.
+        /// Sorts the caller's array in place. In ordinal order the first and last keys share only
+        /// what all keys share. /a/bc and /a/bd/e share /a/b, cut back to the last slash gives /a.
+        /// An empty array or a shared start without a slash throws.
         /// </summary>
         public static string GetCommonStartingXPath(string[] keys)
         {
-            // Sort the array by string length, so that the first element
-            // is the shortest and the last is the longest.
-            Array.Sort(keys, (x, y) => x.Length - y.Length);
-            // Get the first (shortest) and last (longest) strings
+            // Sort the array in ordinal order, so that the first and last elements
+            // differ the earliest.
+            Array.Sort(keys, StringComparer.Ordinal);
+            // Get the first and last strings
             string first = keys[0];
             string last = keys[keys.Length - 1];
             // Now, find how many characters they have in common, starting from the beginning
             int len = first.Length;
             int i = 0;
-            // The shortest string bounds i, so last[i] stays in range.
+            // last sorts after first, so it cannot end while it still matches first.
             while (i < len && first[i] == last[i])
             {
                 i++;

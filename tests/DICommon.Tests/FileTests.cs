@@ -101,6 +101,7 @@ namespace DICommon.Tests
             Assert.False(Utility.Validate(name, string.Empty, xml));
 
             Assert.Equal("/a", Utility.GetCommonStartingXPath(new[] { "/a/bd/e", "/a/bc", "/a/b" }));
+            Assert.Equal("/r", Utility.GetCommonStartingXPath(new[] { "/r/a/x", "/r/b/yy", "/r/a/zzz" }));
         }
 
         [Fact]
