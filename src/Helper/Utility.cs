@@ -230,16 +230,14 @@ namespace DICommon.Helper
                 foreach (string[] line in lines.Distinct())
                 {
 
-                    // Rows with exactly three fields keep all three; any other row is cut to its
-                    // first two.
+                    // Rows with exactly three fields keep all three; other rows of two fields or
+                    // more are cut to their first two; a row with fewer is left out.
                     if (line.Length == 3)
                     {
                         validLines.Add(new string[] { line[0], line[1], line[2] });
                     }
-                    else
+                    else if (line.Length >= 2)
                     {
-                        // A row with fewer than two fields throws here; the catch then returns
-                        // only the rows gathered before it.
                         validLines.Add(new string[] { line[0], line[1] });
                     }
                 }

@@ -44,8 +44,8 @@ namespace DICommon.Tests
             Assert.Equal(new[] { true, true, true, false }, lines.Select(Utility.IsValidArrayOfIds));
             Assert.False(Utility.IsValidArrayOfIds(new[] { " ", "a" }));
 
-            // Three fields stay, others are cut to two; a row with one field ends the validation.
-            Assert.Equal("1;a;x|2;b", Rows(Utility.ValidateCsvFileContaining(new List<string[]> { new[] { "1", "a", "x" }, new[] { "2", "b", "c", "d" }, new[] { "3" }, new[] { "4", "d" } })));
+            // Three fields stay, others are cut to two; a row with one field is left out.
+            Assert.Equal("1;a;x|2;b|4;d", Rows(Utility.ValidateCsvFileContaining(new List<string[]> { new[] { "1", "a", "x" }, new[] { "2", "b", "c", "d" }, new[] { "3" }, new[] { "4", "d" } })));
             Assert.Equal(string.Format(Resource.DataImporter_InvalidConfiguration, Path.Combine(DIConst.BaseFolder, "missing.csv")),
                 Assert.ThrowsAny<Exception>(() => Utility.LoadCsvFile(@"..\missing.csv")).Message);
         }
