@@ -21,7 +21,8 @@ namespace DICommon.Helper
     {
         /// <summary>
         /// The connection is created and opened on first read of Value; if opening fails the error
-        /// is only logged, so Value can be null or a closed connection.
+        /// is only logged, so Value can be null or a closed connection, and the next read of
+        /// MySqlConnectionInstance makes it again.
         /// </summary>
         static private Lazy<MySqlConnection> mySqlConnectionInstance = new Lazy<MySqlConnection>(() => OpenMysqlconnection());
 
@@ -33,7 +34,7 @@ namespace DICommon.Helper
                 {
                     // ReOpenConnection swaps in a new Lazy, so the Value read below opens a fresh
                     // connection rather than returning the one just checked.
-                    if (mySqlConnectionInstance.Value.State != ConnectionState.Open)
+                    if (mySqlConnectionInstance.Value?.State != ConnectionState.Open)
                     {
                         ReOpenConnection();
                     }

@@ -148,6 +148,13 @@ namespace DICommon.Tests
             MySqlConnection reopened = Utility.MySqlConnectionInstance;
             Assert.NotSame(shared, reopened);
             Assert.Equal(ConnectionState.Open, reopened.State);
+            // Without settings no connection is made; once they are back, the next read opens one.
+            DIConfig settings = DIConfig.DIConfigInstance;
+            DIConfig.DIConfigInstance = null;
+            Utility.ReOpenConnection();
+            Assert.Null(Utility.MySqlConnectionInstance);
+            DIConfig.DIConfigInstance = settings;
+            Assert.Equal(ConnectionState.Open, Utility.MySqlConnectionInstance.State);
 
             DbConfig wrongKey = TestEnvironment.MariaDb();
             wrongKey.Password = Encryption.Encrypt("di_test_pw", "another key");
