@@ -336,8 +336,8 @@ namespace DICommon.Helper
 
             var myServiceReference = IsServiceInstalled(serviceName);
 
-            // A stopped service stays stopped; only a running one is cycled.
-            if (myServiceReference.Status == ServiceControllerStatus.Running)
+            // A missing or stopped service stays as it is; only a running one is cycled.
+            if (myServiceReference != null && myServiceReference.Status == ServiceControllerStatus.Running)
             {
                 myServiceReference.Stop();
                 // WaitForStatus has no timeout here, so these calls block until each state is

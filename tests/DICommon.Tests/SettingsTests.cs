@@ -69,7 +69,7 @@ namespace DICommon.Tests
             DIConfig settings = TestEnvironment.UseSettings(new DIConfig { PortalConfig = new PortalConfig { Address = "127.0.0.1", Port = 1, ApiKey = stored } });
             Directory.CreateDirectory(DIConst.ConfigurationFolder);
 
-            // The service restart that follows needs the Windows service, so the call ends in error here.
+            // The service restart that follows needs WPF (its confirmation box), so the call ends in error here.
             Assert.ThrowsAny<Exception>(() => settings.Save());
 
             Assert.Contains("<ApiKey>" + stored + "</ApiKey>", File.ReadAllText(DIConst.ConfigFile));
