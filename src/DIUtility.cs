@@ -514,13 +514,12 @@ namespace DICommon
                 // must end with a separator because it is concatenated with fileName.
                 using (var sw = new StreamWriter(folderPath + fileName, true))
                 {
-                    // Rows contain public field values followed by property values, but headers
-                    // list properties only, so types with public fields get misaligned columns.
+                    // Rows and headers list public fields followed by properties.
                     var fields = typeof(T).GetFields();
                     var properties = typeof(T).GetProperties();
                     if (writeHeaders)
                     {
-                        var titles = FormatForCsv(properties.Select(x => x.Name));
+                        var titles = FormatForCsv(fields.Select(x => x.Name).Concat(properties.Select(x => x.Name)));
                         sw.WriteLine(titles);
                     }
 

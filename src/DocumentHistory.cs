@@ -172,7 +172,7 @@ namespace DICommon
                 if (this.ImportStatus == Convert.ToString((int)DIConstants.ImportStatus.ERROR))
                 {
                     //  Ce n'est pas les documents en erreur d'impossibilité de copie
-                    if (!this.DocumentErrors.StartsWith(Resources.Resource.DataImporter_ErrorWhileExtraction))
+                    if (!(this.DocumentErrors ?? string.Empty).StartsWith(Resources.Resource.DataImporter_ErrorWhileExtraction))
                     {
                         result = Visibility.Visible;
                     }

@@ -588,8 +588,8 @@ namespace DICommon.DMS
                         // WebExceptionStatus names are compared after upper-casing. For example,
                         // WebExceptionStatus.Timeout gives "Timeout", which becomes "TIMEOUT".
                         // Three statuses have their own resources. Any other status is looked up
-                        // under "DataImporter_DmsHelper_Error_" plus the status name, and
-                        // ResourceManager.GetString returns null when that key does not exist.
+                        // under "DataImporter_DmsHelper_Error_" plus the status name; a key that
+                        // does not exist gives an empty string, replaced by the default error.
                         if (generateExceptionMessage.ToUpper() == "TIMEOUT")
                         {
                             generateExceptionMessage = Resource.DataImporter_WebException_Timeout;
@@ -606,6 +606,10 @@ namespace DICommon.DMS
                         {
                             var resourceKey = "DataImporter_DmsHelper_Error_" + generateExceptionMessage;
                             generateExceptionMessage = Resource.ResourceManager.GetString(resourceKey);
+                            if (string.IsNullOrEmpty(generateExceptionMessage))
+                            {
+                                generateExceptionMessage = Resource.DataImporter_DmsHelper_Error_DefaultError;
+                            }
                         }
                         break;
                     case ObException:
