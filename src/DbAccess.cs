@@ -940,6 +940,7 @@ namespace DICommon
             catch (Exception ex)
             {
                 LogManager.Error("Error updating idDocument " + docId, typeof(DbAccess), ex);
+                throw;
             }
         }
 
@@ -1954,6 +1955,7 @@ namespace DICommon
             catch (Exception ex)
             {
                 LogManager.Error("Error getting configurations", typeof(DbAccess), ex);
+                throw;
             }
             finally
             {
@@ -2089,6 +2091,7 @@ namespace DICommon
             catch (Exception ex)
             {
                 LogManager.Error("An error occured while getting import with status: " + status, typeof(DbAccess), ex);
+                throw;
             }
             finally
             {

@@ -136,9 +136,8 @@ namespace DICommon.Helper
             }
             catch (Exception e)
             {
-                // Failures are logged, not thrown, so the caller gets no signal that the file was
-                // not written.
                 LogManager.Error("Error saving CSV file " + path, typeof(Utility), e);
+                throw;
             }
         }
 
@@ -583,6 +582,8 @@ namespace DICommon.Helper
             catch (Exception ex)
             {
                 LogManager.Error("", typeof(Utility), ex);
+                // CanStartConfiguration blocks the start when the running imports can't be read.
+                throw;
             }
             return foldersParamsList;
         }
