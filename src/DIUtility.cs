@@ -46,11 +46,11 @@ namespace DICommon
             var result = string.Empty;
             try
             {
-                using (var SHA256 = SHA256Managed.Create())
+                using (var sha256 = SHA256Managed.Create())
                 {
                     using (Stream fileStream = File.OpenRead(filePath))
                     {
-                        var hashValue = SHA256.ComputeHash(fileStream);
+                        var hashValue = sha256.ComputeHash(fileStream);
                         // Convert to hex
                         var formattedHashValue = new StringBuilder();
                         for (int i = 0; i < hashValue.Length; i++)

@@ -22,7 +22,7 @@ namespace DICommon
     [XmlInclude(typeof(GenericConfig))]
     public class DashboardViewModel : ViewModelBase, INotifyPropertyChanged, IDisposable, ICloneable
     {
-        #region Propertyk
+        #region Properties
         /// <summary>
         /// Both logs are capped at DIConfig.DIConfigInstance.MaxDIMessages by AddDIMessage, which
         /// drops the oldest entry first.
@@ -871,8 +871,8 @@ namespace DICommon
                 this.TimeSpent = ts.ToString();
 
                 //Temps restant
-                double dtemp = 0.0;
-                double dtemp2 = 0.0;
+                double extractSecondsLeft = 0.0;
+                double importSecondsLeft = 0.0;
 
                 if ((NbDocsExtracted > 0 || NbDocsErrorExtraction > 0))
                 {
@@ -884,8 +884,8 @@ namespace DICommon
                             ts = TimeSpan.Parse(TimeSpent);
                             // Seconds per processed document times documents left. For 120 s with
                             // 40 of 200 done, that is 120 / 40 × 160 = 480 s, shown as "00:08:00".
-                            dtemp = ts.TotalSeconds / AngularNbDocsExtracted * (NbDocsTotal - AngularNbDocsExtracted);
-                            dtemp = Math.Round(dtemp);
+                            extractSecondsLeft = ts.TotalSeconds / AngularNbDocsExtracted * (NbDocsTotal - AngularNbDocsExtracted);
+                            extractSecondsLeft = Math.Round(extractSecondsLeft);
                         }
                     }
                 }
@@ -900,16 +900,16 @@ namespace DICommon
                             ts = TimeSpan.Parse(TimeSpent);
                             // The same TimeSpent covers extraction and import together, so both
                             // estimates start from the same elapsed time.
-                            dtemp2 = ts.TotalSeconds / (AngularNbDocsImported) * (NbDocstoImportTotal - (AngularNbDocsImported));
-                            dtemp2 = Math.Round(dtemp2);
+                            importSecondsLeft = ts.TotalSeconds / (AngularNbDocsImported) * (NbDocstoImportTotal - (AngularNbDocsImported));
+                            importSecondsLeft = Math.Round(importSecondsLeft);
                         }
                     }
                 }
                 // When nothing has been processed yet, or everything is done, the estimate is
                 // zero.
-                ts = TimeSpan.FromSeconds(dtemp);
+                ts = TimeSpan.FromSeconds(extractSecondsLeft);
                 ExtractTimeLeft = ts.ToString();
-                ts = TimeSpan.FromSeconds(dtemp2);
+                ts = TimeSpan.FromSeconds(importSecondsLeft);
                 ImportTimeLeft = ts.ToString();
             }
             catch (Exception ex)

@@ -46,7 +46,7 @@ namespace DICommon
                                                                           VALUES (@FC_IdDMS, @Import_Imp_Id);
                                                       SELECT LAST_INSERT_ID()"
         ;
-        private static string insertMmappingFilingCcategory = @"INSERT INTO Mapping_FilingCategory (FilingCategory_FC_IdSource, FilingCategory_FC_IdPortal)
+        private static string insertMappingFilingCategory = @"INSERT INTO Mapping_FilingCategory (FilingCategory_FC_IdSource, FilingCategory_FC_IdPortal)
                                                                                            VALUES (@FilingCategory_FC_IdSource, @FilingCategory_FC_IdPortal)";
 
         private static string insertMetadata = @"INSERT INTO Metadata (Meta_IdDMS, FilingCategory_FC_Id,  Meta_IsMandatory, Meta_XPath, Import_Imp_Id, MetadataType_Metat_Id)
@@ -82,15 +82,15 @@ namespace DICommon
 
         private static string insertComment = @"INSERT INTO document_comment (Document_Doc_Id,Comment) VALUES (@idDoc,@Comment)";
 
-        private static string selectFilingCategoryIdByBYIdDMS = @"SELECT FC_Id, UPPER(FC_IdDMS) as FC_IdDMS FROM FilingCategory where Import_Imp_Id=@Import_Imp_Id";
+        private static string selectFilingCategoriesByImportID = @"SELECT FC_Id, UPPER(FC_IdDMS) as FC_IdDMS FROM FilingCategory where Import_Imp_Id=@Import_Imp_Id";
 
         private static string selectSourceFilingCategoryIdByImportID = @"SELECT filingcategory.FC_Id FROM filingcategory inner join mapping_filingcategory on filingcategory.FC_Id = mapping_filingcategory.FilingCategory_FC_IdSource where filingcategory.Import_Imp_Id= @Import_Imp_Id";
 
-        private static string selectMetadataIdByFC_Id = @"SELECT metadata.Meta_Id, metadata.Meta_IdDMS, metadata.FilingCategory_FC_Id, metadata.Meta_XPath, metadata.MetadataType_Metat_Id, setting.Meta_DateFormat, setting.Meta_DecimalSeparator, setting.Meta_GroupNumeric
+        private static string selectMetadatasByImportID = @"SELECT metadata.Meta_Id, metadata.Meta_IdDMS, metadata.FilingCategory_FC_Id, metadata.Meta_XPath, metadata.MetadataType_Metat_Id, setting.Meta_DateFormat, setting.Meta_DecimalSeparator, setting.Meta_GroupNumeric
                                                         FROM Metadata left outer join metadata_setting setting on metadata.meta_id = setting.meta_id
                                                         where Import_Imp_Id=@Import_Imp_Id";
 
-        private static string selectSourceDoucumentByIdSource = @"
+        private static string selectSourceDocumentByIdSource = @"
                                         SELECT Doc_Id
                                             , Doc_IdSource
                                             ,Doc_IdPortal
@@ -108,7 +108,7 @@ namespace DICommon
                                                            FROM Document
                                                            WHERE Document_Doc_IdParent IS NULL AND Doc_ImportStatusId = @status AND Import_Imp_Id=@Import_Imp_Id";
 
-        private static string selectDoucumentVersions = @"SELECT Doc_Id, Document_Doc_IdParent, Doc_IdSource, Doc_Extension, Doc_VersionNumber, Doc_Name, Doc_Path, Doc_Description , Doc_IdPortal
+        private static string selectDocumentVersions = @"SELECT Doc_Id, Document_Doc_IdParent, Doc_IdSource, Doc_Extension, Doc_VersionNumber, Doc_Name, Doc_Path, Doc_Description , Doc_IdPortal
                                                       FROM Document
                                                       WHERE FIND_IN_SET(Document_Doc_IdParent, @parentId) > 0 AND Import_Imp_Id=@Import_Imp_Id
                                                       ORDER BY Doc_VersionNumber";
@@ -127,7 +127,7 @@ namespace DICommon
 
         private static string selectDistinctStatus = @"SELECT DISTINCT Doc_ImportStatusId FROM Document";
 
-        private static string maxVersionnumber = @"SELECT MAX(Doc_VersionNumber) as maxNumber FROM dataimporter.document where Document_Doc_IdParent = @Document_Doc_Id;";
+        private static string selectMaxVersionNumber = @"SELECT MAX(Doc_VersionNumber) as maxNumber FROM dataimporter.document where Document_Doc_IdParent = @Document_Doc_Id;";
 
         private static string selectMapping_filingcategory = @"SELECT  FilingCategory_FC_IdPortal, FC_IdDMS, FilingCategory_FC_IdSource FROM mapping_filingcategory ,filingcategory where FilingCategory_FC_IdPortal=FC_Id and Import_Imp_Id=@Import_Imp_Id";
 
@@ -147,7 +147,7 @@ namespace DICommon
 
         private static string selectImportById = @"SELECT * FROM import where Imp_Id = @ImportID";
 
-        private static string selectImporStatus = @"SELECT Imp_Status FROM import where  Imp_Id= @ImportID";
+        private static string selectImportStatus = @"SELECT Imp_Status FROM import where  Imp_Id= @ImportID";
 
         private static string selectMetadatasConfiguration = @"SELECT metadata.Meta_Id, Meta_IdDMS, Meta_XPath, metadata.metadatatype_metat_id, setting.Meta_DateFormat, setting.Meta_DecimalSeparator, setting.Meta_GroupNumeric
                                                             FROM metadata inner join import on metadata.Import_Imp_Id = import.Imp_Id
@@ -605,7 +605,7 @@ namespace DICommon
             {
                 using (MySqlCommand command = new MySqlCommand())
                 {
-                    string text = insertMmappingFilingCcategory;
+                    string text = insertMappingFilingCategory;
                     command.CommandText = text;
                     command.Connection = mySqlConnection;
 
@@ -1255,7 +1255,7 @@ namespace DICommon
         {
             Document document = null;
             LogManager.Debug("Start GetDocumentbyIdSource", typeof(DbAccess));
-            using (MySqlCommand command = new MySqlCommand(selectSourceDoucumentByIdSource, mySqlConnection))
+            using (MySqlCommand command = new MySqlCommand(selectSourceDocumentByIdSource, mySqlConnection))
             {
                 command.Parameters.Add(new MySqlParameter("@Import_Imp_Id", MySqlDbType.Int32) { Value = importID });
                 command.Parameters.Add(new MySqlParameter("@IdSource", MySqlDbType.Text) { Value = idSource });
@@ -1301,7 +1301,7 @@ namespace DICommon
                 using (MySqlCommand command = new MySqlCommand())
                 {
                     command.Parameters.Add(new MySqlParameter("@Import_Imp_Id", MySqlDbType.Int32) { Value = importID });
-                    string sql = selectFilingCategoryIdByBYIdDMS;
+                    string sql = selectFilingCategoriesByImportID;
                     command.CommandText = sql;
                     command.Connection = mySqlConnection;
                     command.CommandType = CommandType.Text;
@@ -1376,7 +1376,7 @@ namespace DICommon
             using (MySqlCommand command = new MySqlCommand())
             {
                 command.Parameters.Add(new MySqlParameter("@Import_Imp_Id", MySqlDbType.Int32) { Value = importID });
-                string sql = selectMetadataIdByFC_Id;
+                string sql = selectMetadatasByImportID;
                 command.CommandText = sql;
                 command.Connection = mySqlConnection;
                 command.CommandType = CommandType.Text;
@@ -1800,7 +1800,7 @@ namespace DICommon
             int maxVersionNumber = 0;
             using (MySqlCommand command = new MySqlCommand())
             {
-                string sql = maxVersionnumber;
+                string sql = selectMaxVersionNumber;
                 command.CommandText = sql;
                 command.Parameters.AddWithValue("Document_Doc_Id", idDocument);
                 command.Connection = mySqlConnection;
@@ -2199,7 +2199,7 @@ namespace DICommon
             {
                 connection = MySqlConnection(DIConfig.DIConfigInstance.DbConfig);
                 OpenConnection(connection);
-                using (MySqlCommand command = new MySqlCommand(selectImporStatus, connection))
+                using (MySqlCommand command = new MySqlCommand(selectImportStatus, connection))
                 {
                     command.Parameters.Add(new MySqlParameter("@ImportID", MySqlDbType.Int32) { Value = importId });
                     using (MySqlDataReader dataReader = command.ExecuteReader())
@@ -2231,7 +2231,7 @@ namespace DICommon
         {
             List<Document> documentsList = new List<Document>();
             LogManager.Debug("Start GetSourceDocuments", typeof(DbAccess));
-            using (MySqlCommand command = new MySqlCommand(selectSourceDoucuments, mySqlConnection))
+            using (MySqlCommand command = new MySqlCommand(selectSourceDocuments, mySqlConnection))
             {
                 command.Parameters.Add(new MySqlParameter("@Import_Imp_Id", MySqlDbType.Int32) { Value = importID });
                 command.Parameters.Add(new MySqlParameter("@maxLimit", MySqlDbType.Int32) { Value = 100 });
@@ -2299,7 +2299,7 @@ namespace DICommon
         public static List<Document> GetDocumentVersions(int importID, MySqlConnection mySqlConnection, List<int> idsDocument)
         {
             List<Document> versionsList = new List<Document>();
-            using (MySqlCommand command = new MySqlCommand(selectDoucumentVersions, mySqlConnection))
+            using (MySqlCommand command = new MySqlCommand(selectDocumentVersions, mySqlConnection))
             {
                 command.Parameters.Add(new MySqlParameter("@Import_Imp_Id", MySqlDbType.Int32) { Value = importID });
                 command.Parameters.AddWithValue("@parentId", string.Join(",", idsDocument));
@@ -2537,7 +2537,7 @@ namespace DICommon
             return clausesList;
         }
 
-        private static string selectSourceDoucuments = @"
+        private static string selectSourceDocuments = @"
                                         SELECT Doc_Id
                                             , Document_Doc_IdParent
                                             , Doc_IdSource, Doc_Extension

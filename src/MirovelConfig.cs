@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 
 namespace DICommon
 {
-    #region DcoumalisConfig
+    #region MirovelConfig
     public class MirovelConfig
     {
         #region properties

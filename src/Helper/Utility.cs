@@ -547,10 +547,10 @@ namespace DICommon.Helper
             try
             {
                 // Only imports returned for status 1 are considered.
-                List<int> idsOfRunninglImports = DbAccess.GetImportByStatus(1);
-                foreach (var idRunningImpot in idsOfRunninglImports)
+                List<int> idsOfRunningImports = DbAccess.GetImportByStatus(1);
+                foreach (var idRunningImport in idsOfRunningImports)
                 {
-                    Configuration config = DbAccess.GetConfigurationByImportID(idRunningImpot);
+                    Configuration config = DbAccess.GetConfigurationByImportID(idRunningImport);
                     if (config.ConfigType == (int)DataImporterDAO.DIEnum.ConfigType.GENERIC)
                     {
                         // Unlike the list for the import to start, nothing is deserialized here: a
