@@ -344,9 +344,7 @@ namespace DICommon
             {
                 if (!string.IsNullOrEmpty(xmlFilePath))
                 {
-                    XDocument xmlFileDocument = new XDocument();
-
-                    xmlFileDocument = XDocument.Load(xmlFilePath);
+                    XDocument.Load(xmlFilePath);
 
                     result = true;
                 }
@@ -644,8 +642,7 @@ namespace DICommon
                 {
                     toEscape = DIConst.EscapeCaractere + toEscape;
                 }
-                var test = Regex.Replace(toEscape, DIConfig.DIConfigInstance.HeaderRegex, DIConst.EscapeCaractere);
-                return test;
+                return Regex.Replace(toEscape, DIConfig.DIConfigInstance.HeaderRegex, DIConst.EscapeCaractere);
             }
             return toEscape;
         }

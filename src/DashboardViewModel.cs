@@ -916,10 +916,8 @@ namespace DICommon
             {
                 LogManager.Error("", typeof(DashboardViewModel), ex);
                 // On any failure, both estimates are reset to zero rather than left stale.
-                TimeSpan ts = TimeSpan.Zero;
-                ExtractTimeLeft = ts.ToString();
-                ts = TimeSpan.Zero;
-                ImportTimeLeft = ts.ToString();
+                ExtractTimeLeft = TimeSpan.Zero.ToString();
+                ImportTimeLeft = TimeSpan.Zero.ToString();
             }
 
         }
@@ -932,9 +930,7 @@ namespace DICommon
         {
             if (ImportStartDate.HasValue)
             {
-                DateTime dtNow = DateTime.Now;
-
-                TotalTimeSpent = dtNow.Subtract(ImportStartDate.Value).ToString(DashboardViewModel.TimeFormat);
+                TotalTimeSpent = DateTime.Now.Subtract(ImportStartDate.Value).ToString(DashboardViewModel.TimeFormat);
             }
         }
 

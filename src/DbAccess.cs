@@ -472,8 +472,7 @@ namespace DICommon
                     {
                         using (MySqlCommand command = new MySqlCommand())
                         {
-                            string text = File.ReadAllText(databaseCreationScript);
-                            command.CommandText = text;
+                            command.CommandText = File.ReadAllText(databaseCreationScript);
                             command.Connection = connection;
                             command.CommandType = CommandType.Text;
                             command.ExecuteNonQuery();
@@ -605,8 +604,7 @@ namespace DICommon
             {
                 using (MySqlCommand command = new MySqlCommand())
                 {
-                    string text = insertMappingFilingCategory;
-                    command.CommandText = text;
+                    command.CommandText = insertMappingFilingCategory;
                     command.Connection = mySqlConnection;
 
                     command.CommandType = CommandType.Text;
@@ -701,8 +699,7 @@ namespace DICommon
             {
                 using (MySqlCommand command = new MySqlCommand())
                 {
-                    string text = insertMappingMetadata;
-                    command.CommandText = text;
+                    command.CommandText = insertMappingMetadata;
                     command.Connection = mySqlConnection;
                     command.CommandType = CommandType.Text;
                     command.Parameters.Add(new MySqlParameter("@Metadata_Meta_IdSource", MySqlDbType.Int32) { Value = idSource });
@@ -797,8 +794,7 @@ namespace DICommon
             LogManager.Debug(string.Format("Start InsertDocumentMetadatas for document with idSource {0}", doc.IdSource), typeof(DbAccess));
             using (MySqlCommand command = new MySqlCommand())
             {
-                string text = insertDocumentMetadatas;
-                command.CommandText = text;
+                command.CommandText = insertDocumentMetadatas;
                 command.Connection = mySqlConnection;
                 command.CommandType = CommandType.Text;
                 command.Parameters.Add(new MySqlParameter("@Document_Doc_Id", MySqlDbType.Int32) { Value = doc.ParentId ?? doc.Id });
@@ -899,8 +895,7 @@ namespace DICommon
                 LogManager.Debug(string.Format("Start InsertComment for idDocument {0}", idDoc), typeof(DbAccess));
                 using (MySqlCommand command = new MySqlCommand())
                 {
-                    string text = insertComment;
-                    command.CommandText = text;
+                    command.CommandText = insertComment;
                     command.Connection = mySqlConnection;
                     command.CommandType = CommandType.Text;
                     command.Parameters.Add(new MySqlParameter("@idDoc", MySqlDbType.Int32) { Value = idDoc });
@@ -1301,8 +1296,7 @@ namespace DICommon
                 using (MySqlCommand command = new MySqlCommand())
                 {
                     command.Parameters.Add(new MySqlParameter("@Import_Imp_Id", MySqlDbType.Int32) { Value = importID });
-                    string sql = selectFilingCategoriesByImportID;
-                    command.CommandText = sql;
+                    command.CommandText = selectFilingCategoriesByImportID;
                     command.Connection = mySqlConnection;
                     command.CommandType = CommandType.Text;
                     using (MySqlDataReader dataReader = command.ExecuteReader())
@@ -1340,8 +1334,7 @@ namespace DICommon
                 using (MySqlCommand command = new MySqlCommand())
                 {
                     command.Parameters.Add(new MySqlParameter("@Import_Imp_Id", MySqlDbType.Int32) { Value = importID });
-                    string sql = selectSourceFilingCategoryIdByImportID;
-                    command.CommandText = sql;
+                    command.CommandText = selectSourceFilingCategoryIdByImportID;
                     command.Connection = mySqlConnection;
                     command.CommandType = CommandType.Text;
                     using (MySqlDataReader dataReader = command.ExecuteReader())
@@ -1376,8 +1369,7 @@ namespace DICommon
             using (MySqlCommand command = new MySqlCommand())
             {
                 command.Parameters.Add(new MySqlParameter("@Import_Imp_Id", MySqlDbType.Int32) { Value = importID });
-                string sql = selectMetadatasByImportID;
-                command.CommandText = sql;
+                command.CommandText = selectMetadatasByImportID;
                 command.Connection = mySqlConnection;
                 command.CommandType = CommandType.Text;
                 using (MySqlDataReader dataReader = command.ExecuteReader())
@@ -1422,8 +1414,7 @@ namespace DICommon
             {
 
                 command.Parameters.Add(new MySqlParameter("@idConfig", MySqlDbType.Int32) { Value = idConfiguration });
-                string sql = selectMetadatasConfiguration;
-                command.CommandText = sql;
+                command.CommandText = selectMetadatasConfiguration;
                 command.Connection = Utility.MySqlConnectionInstance;
                 command.CommandType = CommandType.Text;
                 using (MySqlDataReader dataReader = command.ExecuteReader())
@@ -1489,8 +1480,7 @@ namespace DICommon
                 LogManager.Error("", typeof(DbAccess), ex);
             }
 
-            var ret = new Tuple<int, int>(idFCPortal, importId);
-            return ret;
+            return new Tuple<int, int>(idFCPortal, importId);
         }
 
         /// <summary>
@@ -1568,9 +1558,8 @@ namespace DICommon
             List<MappingFilingCategory> mappingfcList = new List<MappingFilingCategory>();
             using (MySqlCommand command = new MySqlCommand())
             {
-                string sql = selectMapping_filingcategory;
                 command.Parameters.Add(new MySqlParameter("@Import_Imp_Id", MySqlDbType.Int32) { Value = importID });
-                command.CommandText = sql;
+                command.CommandText = selectMapping_filingcategory;
                 command.Connection = mySqlConnection;
                 command.CommandType = CommandType.Text;
                 using (MySqlDataReader dataReader = command.ExecuteReader())
@@ -1800,8 +1789,7 @@ namespace DICommon
             int maxVersionNumber = 0;
             using (MySqlCommand command = new MySqlCommand())
             {
-                string sql = selectMaxVersionNumber;
-                command.CommandText = sql;
+                command.CommandText = selectMaxVersionNumber;
                 command.Parameters.AddWithValue("Document_Doc_Id", idDocument);
                 command.Connection = mySqlConnection;
                 command.CommandType = CommandType.Text;
@@ -1828,8 +1816,7 @@ namespace DICommon
             LogManager.Debug("Start GetConfigurations", typeof(DbAccess));
             using (MySqlCommand command = new MySqlCommand())
             {
-                string sql = selectAllConfigurations;
-                command.CommandText = sql;
+                command.CommandText = selectAllConfigurations;
                 command.Connection = mySqlConnection;
                 command.CommandType = CommandType.Text;
                 using (MySqlDataReader dataReader = command.ExecuteReader())
@@ -1864,8 +1851,7 @@ namespace DICommon
                 LogManager.Debug(string.Format("Start GetConfiguration for Id = {0}", idConfig), typeof(DbAccess));
                 using (MySqlCommand command = new MySqlCommand())
                 {
-                    string sql = selectConfigurationById;
-                    command.CommandText = sql;
+                    command.CommandText = selectConfigurationById;
                     command.Connection = Utility.MySqlConnectionInstance;
                     command.CommandType = CommandType.Text;
                     command.Parameters.Add(new MySqlParameter("@ConfigID", MySqlDbType.Int32) { Value = idConfig });
@@ -1914,8 +1900,7 @@ namespace DICommon
                     connection = MySqlConnection(DIConfig.DIConfigInstance.DbConfig);
                     OpenConnection(connection);
                     command.Parameters.Add(new MySqlParameter("@ImportID", MySqlDbType.Int32) { Value = importID });
-                    string sql = selectConfigurationForImportID;
-                    command.CommandText = sql;
+                    command.CommandText = selectConfigurationForImportID;
                     command.Connection = connection;
                     command.CommandType = CommandType.Text;
 
@@ -1923,14 +1908,12 @@ namespace DICommon
                     {
                         while (dataReader.Read())
                         {
-                            byte[] serializedConfig = (byte[])dataReader["Config_SerializedConfig"];
-
                             configuration = new Configuration()
                             {
                                 ConfigID = int.Parse(Convert.ToString(dataReader["Config_Id"])),
                                 ConfigName = dataReader["Config_Name"].ToString(),
                                 ConfigType = int.Parse(Convert.ToString(dataReader["Config_Type"])),
-                                ByteArrayConfig = serializedConfig
+                                ByteArrayConfig = (byte[])dataReader["Config_SerializedConfig"]
                             };
                             if (configuration != null)
                             {

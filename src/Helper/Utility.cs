@@ -678,7 +678,7 @@ namespace DICommon.Helper
             catch (Exception e)
             {
                 // An invalid XPath throws and ends here as false.
-                LogManager.Error(String.Format($"An error occurred when validating {xpath}"), typeof(Utility), e);
+                LogManager.Error($"An error occurred when validating {xpath}", typeof(Utility), e);
                 return false;
             }
         }
