@@ -10,17 +10,17 @@ namespace DICommon
     public partial class DIConfig : Configurations
     {
         #region properties
-        public string ProductName { get; set; } = "Open Bee™ Data Importer";
+        public string ProductName { get; set; } = DIConst.ProductNameOpenBee;
         public PortalConfig PortalConfig { get; set; }
         public ProxyConfig ProxyConfig { get; set; }
         public DbConfig DbConfig { get; set; }
         public int MaxVersionsNumber { get; set; } = -1;
-        public int MaxDIMessages { get; set; } = 50;
+        public int MaxDIMessages { get; set; } = DIConst.MaxDIMessages;
         public int MaxParallelTasks { get; set; }
         public string UICulture { get; set; }
         public List<string> IgnoreFileMatchRegex { get; set; }
-        public string HeaderRegex { get; set; } = @"[^a-zA-Z\u00C0-\u00FF-0-9]";
-        public int NbDaysKeepDocs { get; set; } = 7;
+        public string HeaderRegex { get; set; } = DIConst.HeaderRegex;
+        public int NbDaysKeepDocs { get; set; } = DIConst.DefaultNbDaysKeepDocs;
         public int NbSecSleepBetweenEachImport { get; set; } = 2;
         public int NbSecSleepBetweenEachImportError { get; set; } = 10;
         #endregion
@@ -127,10 +127,10 @@ namespace DICommon
                     throw eRaised;
                 }
                 // Values above 50 are clamped to 50 rather than rejected.
-                if (dIConfig.MaxDIMessages > 50)
+                if (dIConfig.MaxDIMessages > DIConst.MaxDIMessages)
                 {
-                    LogManager.Debug(string.Format(string.Format("Maximum value for MaxDIMessages is {0}", 50)), typeof(DIConfig));
-                    dIConfig.MaxDIMessages = 50;
+                    LogManager.Debug(string.Format("Maximum value for MaxDIMessages is {0}", DIConst.MaxDIMessages), typeof(DIConfig));
+                    dIConfig.MaxDIMessages = DIConst.MaxDIMessages;
                 }
                 LogManager.Debug($"End loading DIConfig {DIConst.ConfigFile}", typeof(DIConfig));
             }

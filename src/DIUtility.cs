@@ -376,7 +376,7 @@ namespace DICommon
                     {
                         // Status file is named after the import id, e.g. import 42 is stored in
                         // ImportsData\42.json.
-                        string path = Path.Combine(DIConst.ImportsDataFolder, $"{importId}{".json"}");
+                        string path = Path.Combine(DIConst.ImportsDataFolder, $"{importId}{DIConst.jsonExtension}");
                         if (File.Exists(path))
                         {
                             var foundEOF = false;
@@ -454,7 +454,7 @@ namespace DICommon
 
                             // Write failures such as a sharing violation are retried with no delay
                             // until success or the retry limit.
-                            File.WriteAllText(Path.Combine(DIConst.ImportsDataFolder, $"{importID}{".json"}"), serializedImport);
+                            File.WriteAllText(Path.Combine(DIConst.ImportsDataFolder, $"{importID}{DIConst.jsonExtension}"), serializedImport);
                             success = true;
                             if (tries > 1)
                                 LogManager.Debug($"UpdateSerializedImport for import id: {importID} success from : {tries} Try", typeof(DIUtility));

@@ -571,7 +571,7 @@ namespace DICommon
         /// <summary>
         /// This default holds until a total is assigned through AngularNbDocsTotal.
         /// </summary>
-        int _extractionStep = 100000;
+        int _extractionStep = DIConst.LabelsStep;
         public int ExtractionStep
         {
             get { return _extractionStep; }
@@ -582,7 +582,7 @@ namespace DICommon
 
             }
         }
-        int _importStep = 100000;
+        int _importStep = DIConst.LabelsStep;
         public int ImportStep
         {
             get { return _importStep; }

@@ -727,7 +727,7 @@ namespace DICommon
                 {
                     command.Parameters.Add(new MySqlParameter("@Document_Doc_Id", MySqlDbType.Int32) { Value = documentId });
                     command.Parameters.Add(new MySqlParameter("@Err_Message", MySqlDbType.Text) { Value = errorMessage });
-                    command.Parameters.Add(new MySqlParameter("@Err_Date", MySqlDbType.DateTime) { Value = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
+                    command.Parameters.Add(new MySqlParameter("@Err_Date", MySqlDbType.DateTime) { Value = System.DateTime.Now.ToString(DIConst.DateFormat) });
                     command.ExecuteNonQuery();
                 }
                 LogManager.Debug("End InsertErrorMessage for document with idDocument " + documentId, typeof(DbAccess));
@@ -927,7 +927,7 @@ namespace DICommon
                     command.Parameters.Add(new MySqlParameter("@docId", MySqlDbType.Int32) { Value = docId });
                     command.Parameters.Add(new MySqlParameter("@docIdPortal", MySqlDbType.Int32) { Value = docIdPortal });
                     command.Parameters.Add(new MySqlParameter("@docImportStatusId", MySqlDbType.Int16) { Value = docImportStatusId });
-                    command.Parameters.Add(new MySqlParameter("@docImportDate", MySqlDbType.DateTime) { Value = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
+                    command.Parameters.Add(new MySqlParameter("@docImportDate", MySqlDbType.DateTime) { Value = System.DateTime.Now.ToString(DIConst.DateFormat) });
                     command.Parameters.Add(new MySqlParameter("@Import_Imp_Id", MySqlDbType.Int32) { Value = importID });
                     command.ExecuteNonQuery();
                 }
@@ -960,7 +960,7 @@ namespace DICommon
                     else
                     {
                         command.CommandText = updateDocumentStatusAndDate;
-                        command.Parameters.Add(new MySqlParameter("@docImportDate", MySqlDbType.DateTime) { Value = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
+                        command.Parameters.Add(new MySqlParameter("@docImportDate", MySqlDbType.DateTime) { Value = System.DateTime.Now.ToString(DIConst.DateFormat) });
                     }
                     command.Parameters.Add(new MySqlParameter("@docId", MySqlDbType.Int32) { Value = docId });
                     command.Parameters.Add(new MySqlParameter("@docImportStatusId", MySqlDbType.Int16) { Value = docImportStatusId });
@@ -2217,7 +2217,7 @@ namespace DICommon
             using (MySqlCommand command = new MySqlCommand(selectSourceDocuments, mySqlConnection))
             {
                 command.Parameters.Add(new MySqlParameter("@Import_Imp_Id", MySqlDbType.Int32) { Value = importID });
-                command.Parameters.Add(new MySqlParameter("@maxLimit", MySqlDbType.Int32) { Value = 100 });
+                command.Parameters.Add(new MySqlParameter("@maxLimit", MySqlDbType.Int32) { Value = DIConst.MaxNbDocToExtractOrImport });
                 using (MySqlDataReader dataReader = command.ExecuteReader())
                 {
                     while (dataReader.Read())
@@ -2506,15 +2506,14 @@ namespace DICommon
             }
             if (!string.IsNullOrWhiteSpace(filterObject.Status))
             {
-                if (!filterObject.Status.ToString().Equals(0.ToString()))
+                if (!filterObject.Status.Equals(DIConst.StatusAllValue.ToString()))
                 {
                     clausesList.Add(string.Format(statusLike, MySqlHelper.EscapeString(filterObject.Status)));
                 }
             }
             if (filterObject.ImportDate.HasValue)
             {
-                DateTime sDate = filterObject.ImportDate.Value;
-                clausesList.Add(string.Format(importDateLike, sDate.ToString("yyyy-MM-dd")));
+                clausesList.Add(string.Format(importDateLike, filterObject.ImportDate.Value.ToString(DIConst.DateShortFormat)));
             }
 
             return clausesList;

@@ -62,13 +62,13 @@ namespace DICommon
             {
                 message = string.Format(DICommon.Resources.Resource.DataImporter_ErrorRootPaths, mirovelConfig.DocumentsServerPath);
             }
-            else if (!string.IsNullOrWhiteSpace(mirovelConfig.ImportFromDate) && !DateTime.TryParseExact(mirovelConfig.ImportFromDate, "yyyy-MM-dd HH:mm:ss", DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out importDate)
-                && !DateTime.TryParseExact(mirovelConfig.ImportFromDate, "yyyy-MM-dd", DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out importDate))
+            else if (!string.IsNullOrWhiteSpace(mirovelConfig.ImportFromDate) && !DateTime.TryParseExact(mirovelConfig.ImportFromDate, DIConst.DateFormat, DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out importDate)
+                && !DateTime.TryParseExact(mirovelConfig.ImportFromDate, DIConst.DateShortFormat, DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out importDate))
             {
                 message = DICommon.Resources.Resource.DataImporter_ErrorImportFromDate;
             }
-            else if (!string.IsNullOrWhiteSpace(mirovelConfig.ImportToDate) && !DateTime.TryParseExact(mirovelConfig.ImportToDate, "yyyy-MM-dd HH:mm:ss", DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out importDate)
-            && !DateTime.TryParseExact(mirovelConfig.ImportToDate, "yyyy-MM-dd", DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out importDate))
+            else if (!string.IsNullOrWhiteSpace(mirovelConfig.ImportToDate) && !DateTime.TryParseExact(mirovelConfig.ImportToDate, DIConst.DateFormat, DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out importDate)
+            && !DateTime.TryParseExact(mirovelConfig.ImportToDate, DIConst.DateShortFormat, DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out importDate))
             {
                 message = DICommon.Resources.Resource.DataImporter_ErrorImportToDate;
             }

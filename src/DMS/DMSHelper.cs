@@ -481,7 +481,7 @@ namespace DICommon.DMS
             // This method returns "1.0.0" when the version call fails, because errors are only
             // logged. The request is built outside the try block, though, so a proxy or
             // configuration error still throws to the caller.
-            string dmsVersion = "1.0.0";
+            string dmsVersion = DIConst.DefaultDmsVersion;
             var request = CreateObWsRequest(diConfig.PortalConfig, diConfig.ProxyConfig);
             try
             {

@@ -108,18 +108,18 @@ namespace DICommon.Helper
             {
                 // The id and extension are appended directly to path, so path must end with a
                 // separator or a name prefix: path C:\maps\ with id 12 gives C:\maps\12.csv.
-                string csvPath = path + idFilingCategory + ".csv";
+                string csvPath = path + idFilingCategory + DIConst.CSV_FILE_EXTENSION;
                 string header = string.Empty;
 
                 StringBuilder sb = new StringBuilder();
 
                 foreach (var part in headerParts)
                 {
-                    sb.Append(part + ';');
+                    sb.Append(part + DIConst.CSV_COLUMNS_SEPARATOR);
                 }
 
                 // Drops only the trailing separator: parts A and B give A;B.
-                header = sb.ToString().TrimEnd(';');
+                header = sb.ToString().TrimEnd(DIConst.CSV_COLUMNS_SEPARATOR);
 
                 // CreateText overwrites any existing file; lines are written as given, with no
                 // quoting.
@@ -174,7 +174,7 @@ namespace DICommon.Helper
                     new Microsoft.VisualBasic.FileIO.TextFieldParser(path))
                 {
                     parser.TextFieldType = Microsoft.VisualBasic.FileIO.FieldType.Delimited;
-                    parser.Delimiters = new string[] { ';'.ToString() };
+                    parser.Delimiters = new string[] { DIConst.CSV_COLUMNS_SEPARATOR.ToString() };
 
                     while (!parser.EndOfData)
                     {
@@ -308,7 +308,7 @@ namespace DICommon.Helper
 
         public static void StartService()
         {
-            var serviceName = "OBDataImporterService";
+            var serviceName = DIConst.ServiceName;
 
             try
             {
@@ -331,7 +331,7 @@ namespace DICommon.Helper
 
         static private void RestartService()
         {
-            var serviceName = "OBDataImporterService";
+            var serviceName = DIConst.ServiceName;
 
             var myServiceReference = IsServiceInstalled(serviceName);
 
@@ -417,11 +417,11 @@ namespace DICommon.Helper
             }
             // resume picks which of the two statuses is stored.
             if (resume) DbAccess.UpdateImportStatus(dashboardViewModel.ImportID, 3);
-            else DbAccess.UpdateImportStatus(dashboardViewModel.ImportID, 5);
+            else DbAccess.UpdateImportStatus(dashboardViewModel.ImportID, (int)DIEnum.ImportStatus.Canceled);
 
             // Local time, in the yyyy-MM-dd HH:mm:ss pattern.
             DateTime endDate = DateTime.Now;
-            DbAccess.UpdateImportEndDate(dashboardViewModel.ImportID, endDate.ToString("yyyy-MM-dd HH:mm:ss"));
+            DbAccess.UpdateImportEndDate(dashboardViewModel.ImportID, endDate.ToString(DIConst.DateFormat));
         }
 
         public static DataImporterDAO.Import AddImport(Configuration configuration)

@@ -38,12 +38,12 @@ namespace DICommon.Resources
                     switch (productName)
                     {
                         // The match is exact and case-sensitive, including any symbol in the name.
-                        case "Open Bee™ Data Importer":
+                        case DIConst.ProductNameOpenBee:
                             message = message.Replace("%PRODUCT NAME%", productName);
                             message = message.Replace("%DMS NAME%", "Nimbus™ Portal");
                             message = message.Replace("%COMPANY NAME%", "Nimbus™");
                             break;
-                        case "TORNENO Data Importer":
+                        case DIConst.ProductNameKM:
                             message = message.Replace("%PRODUCT NAME%", productName);
                             message = message.Replace("%DMS NAME%", "TORNENO Doc");
                             message = message.Replace("%COMPANY NAME%", "Syvoza Jalnevo");
