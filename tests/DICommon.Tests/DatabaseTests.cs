@@ -185,25 +185,25 @@ namespace DICommon.Tests
         [Fact]
         public void Configurations_StoreListUpdateAndRemove()
         {
-            Configuration generic = InsertGeneric("Job10 generic", "/in/job10");
-            Configuration other = InsertGeneric("Job10 another", "/in/job10b");
+            Configuration generic = InsertGeneric("Stored generic", "/in/stored");
+            Configuration other = InsertGeneric("Stored another", "/in/stored-b");
             Assert.True(generic.ConfigID > 0);
-            Assert.True(DbAccess.ConfigurationExists("Job10 generic", Connection));
-            Assert.False(DbAccess.ConfigurationExists("Job10 missing", Connection));
+            Assert.True(DbAccess.ConfigurationExists("Stored generic", Connection));
+            Assert.False(DbAccess.ConfigurationExists("Stored missing", Connection));
 
-            generic.ConfigName = "Job10 renamed";
+            generic.ConfigName = "Stored renamed";
             generic.FileData = new byte[] { 1, 2, 3 };
             DbAccess.UpdateConfiguration(generic);
             Configuration byId = DbAccess.GetConfigurationById(generic.ConfigID);
-            Assert.Equal("Job10 renamed", byId.ConfigName);
+            Assert.Equal("Stored renamed", byId.ConfigName);
             Assert.Equal(generic.ByteArrayConfig, byId.ByteArrayConfig);
             Assert.Equal(new byte[] { 1, 2, 3 }, byId.FileData);
             List<string> names = DbAccess.GetConfigurations(Connection).Select(c => c.ConfigName).ToList();
-            Assert.True(names.IndexOf("Job10 another") < names.IndexOf("Job10 renamed"));
+            Assert.True(names.IndexOf("Stored another") < names.IndexOf("Stored renamed"));
 
             Import import = Utility.AddImport(generic);
             Configuration byImport = DbAccess.GetConfigurationByImportID(import.ImportID);
-            Assert.Equal("/in/job10", ((GenericConfig)byImport.SerializedConfig).SharedFolders.Single().Value);
+            Assert.Equal("/in/stored", ((GenericConfig)byImport.SerializedConfig).SharedFolders.Single().Value);
 
             DbAccess.RemoveConfiguration(generic.ConfigID);
             Assert.Null(DbAccess.GetConfigurationById(generic.ConfigID));
@@ -214,7 +214,7 @@ namespace DICommon.Tests
         [Fact]
         public void MirovelConfig_SavesIntoItsStoredConfiguration()
         {
-            var stored = new Configuration { ConfigName = "Job5 mirovel", ConfigType = (int)ConfigType.MIROVEL, ByteArrayConfig = ObjectXMLSerializer<MirovelConfig>.ObjectToByteArray(new MirovelConfig()) };
+            var stored = new Configuration { ConfigName = "Stored mirovel", ConfigType = (int)ConfigType.MIROVEL, ByteArrayConfig = ObjectXMLSerializer<MirovelConfig>.ObjectToByteArray(new MirovelConfig()) };
             DbAccess.InsertConfiguration(stored);
             var mirovel = new MirovelConfig { DocumentsServerPath = "/srv/docs", RootPaths = new List<RootPath> { new RootPath { Path = "2019", ImportFromDate = "2019-01-01" } } };
 
@@ -229,15 +229,15 @@ namespace DICommon.Tests
         [Fact]
         public void Imports_CreateTrackAndDelete()
         {
-            Configuration configuration = InsertGeneric("Job11", "/in/job11");
+            Configuration configuration = InsertGeneric("Tracked", "/in/tracked");
             Import import = Utility.AddImport(configuration);
             int id = import.ImportID;
             Assert.Contains(DbAccess.GetImports(Connection), i => i.ImportID == id && i.Configuration.ConfigID == configuration.ConfigID && i.ImportStatus == -1);
 
-            DbAccess.UpdateImportName(id, "Job11 import");
+            DbAccess.UpdateImportName(id, "Tracked import");
             DbAccess.UpdateImportDatesAndStatus(id, "2026-01-02 03:04:05", null, 1);
             Import read = DbAccess.GetImportById(id);
-            Assert.Equal("Job11 import", read.ImportName);
+            Assert.Equal("Tracked import", read.ImportName);
             Assert.Equal(new DateTime(2026, 1, 2, 3, 4, 5), read.ImportStartDate);
             Assert.Null(read.ImportEndDate);
             Assert.Contains(id, DbAccess.GetImportByStatus(1));
@@ -264,7 +264,7 @@ namespace DICommon.Tests
         [Fact]
         public void Extraction_IsRecordedAndReadBack()
         {
-            Extraction extraction = RecordExtraction("Job12");
+            Extraction extraction = RecordExtraction("Recorded");
             int importId = extraction.ImportId;
 
             Assert.Equal(new[] { "INVOICES", "42" }, DbAccess.GetFilingCategories(importId, Connection).Select(c => c.IdDMS));
@@ -288,7 +288,7 @@ namespace DICommon.Tests
         [Fact]
         public void ExtractedDocuments_AreDrivenThroughTheirImport()
         {
-            Extraction extraction = RecordExtraction("Job13");
+            Extraction extraction = RecordExtraction("Driven");
             int importId = extraction.ImportId;
 
             Document document = Assert.Single(DbAccess.GetSourceDocuments(importId, Connection));
@@ -303,12 +303,12 @@ namespace DICommon.Tests
             Assert.Empty(DbAccess.GetSourceDocuments(importId, Connection));
             DbAccess.UpdateDocument(extraction.DocumentId, (int)DIConstants.ImportStatus.SUCCESS, importId, Connection, 555);
             DbAccess.UpdateModificationDateOfDocument(extraction.DocumentId, "2026-02-03 04:05:06", Connection);
-            Document imported = DbAccess.GetDocumentbyIdSource("Job13-1", importId, Connection);
+            Document imported = DbAccess.GetDocumentbyIdSource("Driven-1", importId, Connection);
             Assert.Equal(new object[] { (int)DIConstants.ImportStatus.SUCCESS, "555" }, new object[] { imported.ImportStatus, imported.IdPortal });
             Assert.Equal(new DateTime(2026, 2, 3, 4, 5, 6), DateTime.Parse(imported.ModificationDate));
 
             Utility.AddDocumentError(extraction.DocumentId, "portal refused", importId, Connection);
-            Assert.Equal((int)DIConstants.ImportStatus.ERROR, DbAccess.GetDocumentbyIdSource("Job13-1", importId, Connection).ImportStatus);
+            Assert.Equal((int)DIConstants.ImportStatus.ERROR, DbAccess.GetDocumentbyIdSource("Driven-1", importId, Connection).ImportStatus);
             Assert.Equal(1, Count("SELECT COUNT(*) FROM document_errormessage WHERE Document_Doc_Id = @id", extraction.DocumentId));
             DbAccess.DeleteErrorMessagesForDocument(extraction.DocumentId);
             Assert.Equal(0, Count("SELECT COUNT(*) FROM document_errormessage WHERE Document_Doc_Id = @id", extraction.DocumentId));
@@ -323,7 +323,7 @@ namespace DICommon.Tests
         [Fact]
         public void History_CountsPagesAndStatuses()
         {
-            Extraction extraction = RecordExtraction("Job14");
+            Extraction extraction = RecordExtraction("History");
             int importId = extraction.ImportId;
 
             Assert.Equal(1, DbAccess.GetNumberOfPages(10, importId, null, Connection));
@@ -346,17 +346,17 @@ namespace DICommon.Tests
         [Fact]
         public void CanStartConfiguration_RefusesFoldersARunningImportWatches()
         {
-            Configuration running = InsertGeneric("Job15 running", "/watch/job15", FileExtension.Xml);
+            Configuration running = InsertGeneric("Watched running", "/watch/watched", FileExtension.Xml);
             Import import = Utility.AddImport(running);
             DbAccess.UpdateImportStatus(import.ImportID, 1);
             var queue = new FolderToQueueConfig();
-            queue.Configurations.Add(new ConfigurationFolder { SharedFolder = { Value = "/watch/job15" } });
+            queue.Configurations.Add(new ConfigurationFolder { SharedFolder = { Value = "/watch/watched" } });
             var queueConfiguration = new Configuration { ConfigType = (int)ConfigType.FOLDER_TO_QUEUE, ByteArrayConfig = ObjectXMLSerializer<FolderToQueueConfig>.ObjectToByteArray(queue) };
             try
             {
-                Assert.False(Utility.CanStartConfiguration(NewGeneric("Job15 same", "/WATCH/job15", FileExtension.Xml)));
-                Assert.True(Utility.CanStartConfiguration(NewGeneric("Job15 other type", "/watch/job15", FileExtension.Csv)));
-                Assert.True(Utility.CanStartConfiguration(NewGeneric("Job15 other folder", "/watch/other", FileExtension.Xml)));
+                Assert.False(Utility.CanStartConfiguration(NewGeneric("Watched same", "/WATCH/watched", FileExtension.Xml)));
+                Assert.True(Utility.CanStartConfiguration(NewGeneric("Watched other type", "/watch/watched", FileExtension.Csv)));
+                Assert.True(Utility.CanStartConfiguration(NewGeneric("Watched other folder", "/watch/other", FileExtension.Xml)));
                 Assert.False(Utility.CanStartConfiguration(queueConfiguration));
                 Assert.True(Utility.CanStartConfiguration(running));
             }
