@@ -24,8 +24,8 @@ namespace DICommon
         /// BinFolder only when the binaries live in a folder named Bin.
         /// </summary>
         public static string LogFolder = System.IO.Path.Combine(BaseFolder, "Bin\\Log");
-        public static string ConfigFile = System.IO.Path.Combine(ConfigurationFolder, "DataImporter.config");
-        public static string DefaultConfigFile = System.IO.Path.Combine(DefaultConfigurationFolder, "DataImporter.config");
+        public static string ConfigFile = System.IO.Path.Combine(ConfigurationFolder, diConfigFile);
+        public static string DefaultConfigFile = System.IO.Path.Combine(DefaultConfigurationFolder, diConfigFile);
         public static string MySQLDefaultDataFolder = System.IO.Path.Combine(DefaultConfigurationFolder, "Default Data");
         public static string GenericConfigFile = System.IO.Path.Combine(ConfigurationFolder, "Generic.config");
         public static string FolderToQueueConfigFile = System.IO.Path.Combine(ConfigurationFolder, "FolderToQueue.config");

@@ -546,9 +546,9 @@ namespace DICommon
             try
             {
                 LogManager.Debug("Start setting application language", typeof(DIUtility));
-                var def = new CultureInfo(DIConfig.DIConfigInstance.UICulture);
-                Thread.CurrentThread.CurrentCulture = def;
-                Thread.CurrentThread.CurrentUICulture = def;
+                var culture = new CultureInfo(DIConfig.DIConfigInstance.UICulture);
+                Thread.CurrentThread.CurrentCulture = culture;
+                Thread.CurrentThread.CurrentUICulture = culture;
                 LogManager.Debug("End setting application language", typeof(DIUtility));
             }
             catch (Exception ex)

@@ -37,8 +37,8 @@ namespace DICommon
             {
                 // Rethrows unchanged if the exception came from deeper code than this method;
                 // otherwise wraps it as an invalid-configuration error naming the file.
-                MethodBase msexc = new StackTrace(exc).GetFrame(0).GetMethod();
-                if (new StackTrace().GetFrame(0).GetMethod().Name != msexc.Name)
+                MethodBase throwingMethod = new StackTrace(exc).GetFrame(0).GetMethod();
+                if (new StackTrace().GetFrame(0).GetMethod().Name != throwingMethod.Name)
                 {
                     throw;
                 }

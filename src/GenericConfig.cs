@@ -71,8 +71,8 @@ namespace DICommon
             {
                 // An exception from a frame with a different method name is rethrown as-is; only a
                 // matching name gets the invalid-configuration wrapper.
-                MethodBase msexc = new StackTrace(exc).GetFrame(0).GetMethod();
-                if (new StackTrace().GetFrame(0).GetMethod().Name != msexc.Name)
+                MethodBase throwingMethod = new StackTrace(exc).GetFrame(0).GetMethod();
+                if (new StackTrace().GetFrame(0).GetMethod().Name != throwingMethod.Name)
                 {
                     throw;
                 }
